@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class SaveQuitFuncs : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+		Canvas c = gameObject.GetComponent<Canvas> ();		
+		
+	}
+
+	void Update ()
+	{
+    }
+
+	public void saveQuit ()
+	{
+		Application.LoadLevel (0);
+	}
+
+
+	public void loadGame()
+	{
+		// The scene index comes straight from the saved key; 0, the menu, if nothing is stored.
+		int savedLoveLevel = PlayerPrefs.GetInt("currentLevel", 0);
+		Application.LoadLevel (savedLoveLevel);
+	}
+
+	public void quitGame ()
+	{
+		Debug.Log("Quit");
+		Application.Quit ();
+	}
+
+	public void loadRoom (int a)
+	{
+		Application.LoadLevel (a);
+	}
+
+	/// <summary>
+	/// Zeroes distance and every per-scene clear flag, keyed by scene index, then reloads the menu.
+	/// </summary>
+	public void resetPrefs ()
+	{
+		PlayerPrefs.SetInt ("distance", 0);
+		for (int i = 0; i < Application.levelCount; i++) {
+			Debug.Log (i);
+			PlayerPrefs.SetInt (i + "", 0);
+		}
+		Application.LoadLevel (0);
+	}
+}
