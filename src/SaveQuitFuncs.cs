@@ -15,6 +15,7 @@ public class SaveQuitFuncs : MonoBehaviour
 
 	public void saveQuit ()
 	{
+		PlayerPrefs.SetInt ("currentLevel", Application.loadedLevel);
 		Application.LoadLevel (0);
 	}
 
