@@ -44,6 +44,7 @@ public class Crusher : MonoBehaviour
 		} else if (state == State.back) {
 			bool back = moveTo (startPosition, endPosition);
 			if (back) {
+				rigidbody2D.velocity = new Vector2 ();
 				state = State.wait;
 			}
 		}
@@ -81,7 +82,7 @@ public class Crusher : MonoBehaviour
 		Debug.Log (move);
 		if (passX && passY) {
 			// On arrival this sets the velocity for the return leg at once, so the body does not
-			// stop for a frame.
+			// stop for a frame; Update stops it once it is back at its start.
 			moveTo (last, to);
 			return true;
 		}

@@ -11,7 +11,7 @@ public class rain : MonoBehaviour {
 	void Update () {
 	}
 
-	void onCollisionEnter2D (Collider2D other) {
+	void OnCollisionEnter2D (Collision2D other) {
 		if (other.gameObject.tag == "Player"){
 			Application.LoadLevel(Application.loadedLevel);
 		} else {

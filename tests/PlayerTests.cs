@@ -19,14 +19,6 @@ public class PlayerTests
 		return body.velocity;
 	}
 
-	Rigidbody2D Moving (GameObject box, float x, float y)
-	{
-		Rigidbody2D moving = box.AddComponent<Rigidbody2D> ();
-		moving.isKinematic = true;
-		moving.velocity = new Vector2 (x, y);
-		return moving;
-	}
-
 	[Theory]
 	[InlineData (0, 5, -1.2f)]
 	[InlineData (2, -1.2f, 5)]
@@ -91,7 +83,7 @@ public class PlayerTests
 	{
 		Vector2 v = Play (() => {
 			body = Program.Player (0, wall ? 5 : 0, 0).rigidbody2D;
-			Moving (wall ? Program.Box (1.06f, 5, 1, 1) : Program.Box (0, -1, 3, 1), -3, 0);
+			Room.Body (wall ? Program.Box (1.06f, 5, 1, 1) : Program.Box (0, -1, 3, 1), -3, 0);
 		}, wall ? "Jump" : null);
 		Assert.Equal (-3, v.x, 3);
 	}
@@ -106,7 +98,7 @@ public class PlayerTests
 			Program.Player (0, 0, 4);
 			GameObject side = Program.Box (x, y, 1, 1);
 			if (moving) {
-				Moving (side, 0, 0);
+				Room.Body (side, 0, 0);
 			}
 			Program.Box (-x, -y, 1, 1);
 		});

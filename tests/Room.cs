@@ -28,4 +28,12 @@ static class Room
 	}
 
 	public static bool Restarted { get { return Application.loadedLevel == 1 && builds > 1; } }
+
+	public static Rigidbody2D Body (GameObject g, float x, float y, bool kinematic = true)
+	{
+		Rigidbody2D body = g.AddComponent<Rigidbody2D> ();
+		body.isKinematic = kinematic;
+		body.velocity = new Vector2 (x, y);
+		return body;
+	}
 }
