@@ -70,7 +70,7 @@ namespace UnityEngine
 
 		static Collider2D[] Colliders (int layerMask)
 		{
-			return GameObject.scene.Where (g => !g.destroyed && (layerMask & 1 << g.layer) != 0).SelectMany (g => g.components).OfType<Collider2D> ().ToArray ();
+			return Object.FindObjectsOfType<Collider2D> ().Where (c => (layerMask & 1 << c.gameObject.layer) != 0).ToArray ();
 		}
 
 		static float Depth (float minA, float maxA, float minB, float maxB)
