@@ -23,8 +23,8 @@ public class SaveQuitFuncs : MonoBehaviour
 	public void loadGame()
 	{
 		// The scene index comes straight from the saved key; 0, the menu, if nothing is stored.
-		int savedLoveLevel = PlayerPrefs.GetInt("currentLevel", 0);
-		Application.LoadLevel (savedLoveLevel);
+		int savedLevel = PlayerPrefs.GetInt("currentLevel", 0);
+		Application.LoadLevel (savedLevel);
 	}
 
 	public void quitGame ()
