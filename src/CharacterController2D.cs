@@ -95,65 +95,63 @@ public class CharacterController2D : MonoBehaviour
 		Collider2D[] check2 = Physics2D.OverlapPointAll (top.position, layermask);
 		Collider2D[] check3 = Physics2D.OverlapPointAll (left.position, layermask);
 		Collider2D[] check4 = Physics2D.OverlapPointAll (right.position, layermask);
-		bool rBottloc = false;
-		bool bottleft = false;
-		bool rTopLoc = false;
-		bool topLeft = false;
-		bool rRightLoc = false;
-		bool rightLeft = false;
-		bool rLeftLoc = false;
-		bool leftLeft = false;
+		bool bottomBody = false;
+		bool bottomSolid = false;
+		bool topBody = false;
+		bool topSolid = false;
+		bool leftBody = false;
+		bool leftSolid = false;
+		bool rightBody = false;
+		bool rightSolid = false;
 		for (int i = 0; i < check1.GetLength (0); i++) {
 			if (!check1 [i].isTrigger) {
-				bottleft = true;
+				bottomSolid = true;
 			}
 			if (check1 [i].rigidbody2D != null) {
-				rBottloc = true;
+				bottomBody = true;
 			}
 		}
 		for (int i = 0; i < check2.GetLength (0); i++) {
 			if (!check2 [i].isTrigger) {
-				topLeft = true;
+				topSolid = true;
 			}
 			if (check2 [i].rigidbody2D != null) {
-				rTopLoc = true;
+				topBody = true;
 			}
 		}
-		// The left sensor fills the flags named right and the right sensor fills those named left.
-		// The pairing below still matches opposite sides.
 		for (int i = 0; i < check3.GetLength (0); i++) {
 			if (!check3 [i].isTrigger) {
-				rightLeft = true;
+				leftSolid = true;
 			}
 			if (check3 [i].rigidbody2D != null) {
-				rRightLoc = true;
+				leftBody = true;
 			}
 		}
 		for (int i = 0; i < check4.GetLength (0); i++) {
 			if (!check4 [i].isTrigger) {
-				leftLeft = true;
+				rightSolid = true;
 			}
 			if (check4 [i].rigidbody2D != null) {
-				rLeftLoc = true;
+				rightBody = true;
 			}
 		}
-		if (rBottloc) {
-			if (topLeft) {
+		if (bottomBody) {
+			if (topSolid) {
 				return true;
 			}
 		}
-		if (rTopLoc) {
-			if (bottleft) {
+		if (topBody) {
+			if (bottomSolid) {
 				return true;
 			}
 		}
-		if (rLeftLoc) {
-			if (rightLeft) {
+		if (rightBody) {
+			if (leftSolid) {
 				return true;
 			}
 		}
-		if (rRightLoc) {
-			if (leftLeft) {
+		if (leftBody) {
+			if (rightSolid) {
 				return true;
 			}
 		}
