@@ -15,15 +15,15 @@ public class movingPlatform : MonoBehaviour {
 	}
 
 	private int incrementI(int i){
-		int _r = i + 1;
-		if (_r >= points.GetLength (0)) {
+		int next = i + 1;
+		if (next >= points.GetLength (0)) {
 			return 0;
 		}
-		return _r;
+		return next;
 	}
 	
 	void FixedUpdate () {
-		Vector2 target = Vector2.MoveTowards (transform.position, (Vector2)points[i].position, speed * Time.deltaTime);
+		Vector2 target = Vector2.MoveTowards (transform.position, points[i].position, speed * Time.deltaTime);
 		Vector2 targetShift; 
 		bool passX;
 		bool passY;
