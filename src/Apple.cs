@@ -9,7 +9,7 @@ public class Apple : MonoBehaviour
 	Vector2 realCornerB;
     public bool redDoor;
 	GameObject player;
-	private readonly float distTillNextFrame = 0.02f;
+	private readonly float timeTillNextFrame = 0.02f;
 
 	// Use this for initialization
 	void Start ()
@@ -37,16 +37,11 @@ public class Apple : MonoBehaviour
     void FixedUpdate()
     {
         Vector2 move = rigidbody2D.velocity;
-        move *= distTillNextFrame;
-        float velocityNextFrame = (float) System.Math.Sqrt(move.x * move.x + move.y * move.y);
-        bool playerHit = false;
+        move *= timeTillNextFrame;
+        float distNextFrame = (float) System.Math.Sqrt(move.x * move.x + move.y * move.y);
         if (redDoor)
         {
-            if (Physics2D.Raycast(transform.position, move, velocityNextFrame, 1 << 8))
-            {
-                playerHit = true;
-            }
-            if (playerHit)
+            if (Physics2D.Raycast(transform.position, move, distNextFrame, 1 << 8))
             {
                 Application.LoadLevel(Application.loadedLevel);
             }
