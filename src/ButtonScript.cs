@@ -58,9 +58,9 @@ public class ButtonScript : MonoBehaviour
 	
 	}
 
-	public void loadRoom (int a)
+	public void loadRoom (int level)
 	{
-		Application.LoadLevel (a);
+		Application.LoadLevel (level);
 	}
 
 }

@@ -18,11 +18,11 @@ public class Door : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player") {
 
-			string a = Application.loadedLevel+"";
-			if (PlayerPrefs.GetInt(a, 0) == 0) {
+			string levelKey = Application.loadedLevel+"";
+			if (PlayerPrefs.GetInt(levelKey, 0) == 0) {
 				PlayerPrefs.SetInt ("distance", PlayerPrefs.GetInt ("distance", 0) + 1);
 			}
-			PlayerPrefs.SetInt(a, 1);
+			PlayerPrefs.SetInt(levelKey, 1);
 			Application.LoadLevel (0);
 		}
 	}

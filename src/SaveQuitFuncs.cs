@@ -33,9 +33,9 @@ public class SaveQuitFuncs : MonoBehaviour
 		Application.Quit ();
 	}
 
-	public void loadRoom (int a)
+	public void loadRoom (int level)
 	{
-		Application.LoadLevel (a);
+		Application.LoadLevel (level);
 	}
 
 	/// <summary>
