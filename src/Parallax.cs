@@ -21,7 +21,7 @@ public class Parallax : MonoBehaviour
 	{
 		Vector2 parentPos = p.transform.position;
 		Vector2 parentMove = parentPos - parentLast;
-		Vector2 move = new Vector3 (parentMove.x * 0.8f, parentMove.y * 0.8f);
+		Vector2 move = new Vector2 (parentMove.x * 0.8f, parentMove.y * 0.8f);
 		transform.position = new Vector3 (transform.position.x + move.x, transform.position.y + move.y, 2.0f);
 		parentLast = parentPos;
 	}
